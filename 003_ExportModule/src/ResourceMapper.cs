@@ -1,0 +1,12 @@
+namespace ExportModule
+{
+    /// <summary>
+    /// Holds no state; the constructor does nothing.
+    /// </summary>
+    internal class ResourceMapper
+    {
+        public ResourceMapper()
+        {
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+using GalneVan.Localization.GalneVan;
+using System.CodeDom.Compiler;
+using System.Resources;
+
+namespace GalneVan.Widgets.SysMessagingPreviewList.Contacts
+{
+    /// <summary>
+    /// Keeps all other system-style rendering from ToolStripSystemRenderer unchanged.
+    /// </summary>
+    public class MySR : ToolStripSystemRenderer
+    {
+        // Methods
+        public MySR()
+        {
+        }
+
+        /// <summary>
+        /// Empty override skips the base border drawing, so toolbars using this renderer get no
+        /// border.
+        /// </summary>
+        protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
+        {
+        }
+    }
+
+ 
+}
