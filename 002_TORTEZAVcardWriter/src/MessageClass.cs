@@ -1,5 +1,3 @@
-using TORTEZA.MessagingContainer;
-using TORTEZA.MessagingItems;
 using TORTEZA.Writer;
 using log4net;
 using System.Data.SqlClient;

@@ -11,10 +11,9 @@ using TORTEZA.SysMessagingItems;
 using TORTEZA.ADExchangeManager;
 using GalneVan.Tools;
 using Logger;
-using Settings;
-using Settings.DefaultSettingsForExportModule;
+using static ExportModule.Settings;
+using static ExportModule.Settings.Common;
 using System.Configuration;
-using SysWriterCommon;
 using TORTEZA.Writer.SysWriterCommon;
 using ExportModule.UserControls;
 
@@ -440,11 +439,11 @@ namespace ExportModule
                     try
                     {
                         //Set Background Image 
-                        img = Image.FromFile(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + xmlNd.Attributes["Background"].Value.ToString());
+                        img = Image.FromFile(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), xmlNd.Attributes["Background"].Value.ToString()));
                         sysPnl_Title.BackgroundImage = img;
 
                         //Set Background Icon
-                        img = Image.FromFile(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + xmlNd.Attributes["Icon"].Value.ToString());
+                        img = Image.FromFile(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), xmlNd.Attributes["Icon"].Value.ToString()));
                         sysTitleIcon.BackgroundImage = img;
 
                         //Image Style
@@ -515,7 +514,7 @@ namespace ExportModule
                         if (xmlNd.HasChildNodes)
                         {
                             //Set Background Image 
-                            img = Image.FromFile(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + xmlNd.ChildNodes[0].Attributes["Background"].Value.ToString());
+                            img = Image.FromFile(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), xmlNd.ChildNodes[0].Attributes["Background"].Value.ToString()));
                             sysPnl_Bottom.BackgroundImage = img;
 
                             //Image Style
@@ -593,7 +592,7 @@ namespace ExportModule
             
             try
             {
-                if (e.ColumnIndex == sysDataGridViewExportOptionHolder.Columns["EXPORT AS"].Index && e.RowIndex >= 0)
+                if (e.ColumnIndex == sysDataGridViewExportOptionHolder.Columns["Export AS"].Index && e.RowIndex >= 0)
                 {
                     e.PaintBackground(e.ClipBounds, true);
                     Rectangle rectangle = new Rectangle();
@@ -758,8 +757,8 @@ namespace ExportModule
 
         /// <summary>
         /// Swaps the Exchange control out and puts the destination group back at its designer
-        /// position (3, 70). Only pst, vcard and csv assign ExpAs here; other types keep whatever
-        /// ExpAs held before.
+        /// position (3, 70). Every type assigns ExpAs here, the types other than pst through
+        /// SetSelectedExportType.
         /// </summary>
         private void SetOtherExportOptionView(string p_strSelectedExportType)
         {
@@ -787,6 +786,7 @@ namespace ExportModule
                 //Toggling Controls
                if (p_strSelectedExportType != "pst")
                 {
+                    SetSelectedExportType(p_strSelectedExportType);
                     sysBtnExport.Visible = true;
                     sysBtnNext.Visible = false;
                     
@@ -829,7 +829,7 @@ namespace ExportModule
                     sysChkSkipSystemFolders.Visible = lnkLblSystemFolders.Visible =  m_SkipSystemFolderVisibility;
                     if (!sysBtnAdvSettings.Visible)
                     {
-                        sysBtnAdvSettings.Visible = false;
+                        sysBtnAdvSettings.Visible = true;
                     }
                     // CheckedChanged fires only on a change, so the current check states are
                     // copied here for a PST selection made without touching the boxes.

@@ -465,6 +465,16 @@ namespace ExportModule
         }
 
         /// <summary>
+        /// Structure for DefalutVcardSettings: the vCard version chosen for the export
+        /// </summary>
+        internal class DefalutVcardSettings
+        {
+            internal static bool Vcard2_1 = false;
+            internal static bool Vcard3_0 = false;
+            internal static bool Vcard4_0 = false;
+        }
+
+        /// <summary>
         /// Data kept on the folder tree nodes and the node type enum used to tell those nodes
         /// apart.
         /// </summary>
@@ -485,7 +495,7 @@ namespace ExportModule
             /// </summary>
             internal class NodeInfo
             {
-                internal object FolderObject = null;
+                internal object Fldr = null;
                 internal NodeType Nodetype;// Child Node or FileNode Or MailBox Node
                 internal string FilePath;
                 internal string ParentNodePath;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using GalneVan.Localization.GalneVan;
 using System.CodeDom.Compiler;
 using System.Resources;
 

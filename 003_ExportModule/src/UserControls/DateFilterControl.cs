@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Logger;
-using Settings;
+using static ExportModule.Settings;
 
 namespace ExportModule.UserControls
 {

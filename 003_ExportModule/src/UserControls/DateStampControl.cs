@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Drawing;
 
-using Settings;
+using static ExportModule.Settings;
 
 namespace ExportModule.UserControls
 {

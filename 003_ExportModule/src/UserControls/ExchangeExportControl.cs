@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Reflection;
 using System.IO;
-using Settings;
+using static ExportModule.Settings;
 using Logger;
 
 namespace ExportModule.UserControls

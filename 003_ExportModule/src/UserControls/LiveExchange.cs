@@ -6,12 +6,10 @@ using System.Windows.Forms;
 using System.Xml;
 using GalneVan.Tools.SysCheckBox;
 using GalneVan.Tools.SysGroupBox;
-using GalneVan.Tools.SysFontDialogBox;
 using GalneVan.Tools.SysPanel;
 using GalneVan.Tools.SysTableLayout;
 using GalneVan.Tools.SysTextBox;
 using GalneVan.Tools.SysLabel;
-using GalneVan.Tools.SysMessageBox;
 using System.Text.RegularExpressions;
 
 namespace ExportModule.UserControls

@@ -6,7 +6,7 @@ using GalneVan.Tools.SysLabel;
 using GalneVan.Tools.SysTextBox;
 using System.Drawing;
 using TORTEZA.Writer.SysWriterCommon;
-using ExportModule.Settings;
+using static ExportModule.Settings;
 using TORTEZA.ADExchangeManager;
 using ExportModule.Properties;
 
