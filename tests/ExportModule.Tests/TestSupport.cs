@@ -42,6 +42,7 @@ namespace ExportModule.Tests
         public static List<string> Run(Action p_Action, Action<Form> p_OnDialog = null, DialogResult p_Answer = DialogResult.OK)
         {
             List<string> lstAlerts = new List<string>();
+            Exception objFailure = null;
             HashSet<Form> setSeen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             using (Timer objTimer = new Timer())
             {
@@ -61,12 +62,24 @@ namespace ExportModule.Tests
                         }
                         else if (p_OnDialog != null)
                         {
-                            p_OnDialog(objForm);
+                            try
+                            {
+                                p_OnDialog(objForm);
+                            }
+                            catch (Exception ex)
+                            {
+                                objFailure = objFailure ?? ex;
+                                objForm.Close();
+                            }
                         }
                     }
                 };
                 objTimer.Start();
                 p_Action();
+            }
+            if (objFailure != null)
+            {
+                throw objFailure;
             }
             return lstAlerts;
         }
