@@ -117,6 +117,8 @@ namespace ExportModule.Tests
             Settings.GeneralSettings.m_objO365UserCredentials = null;
             Settings.GeneralSettings.m_bApplyDateFilter = false;
             Settings.GeneralSettings.m_strExchUseCSV = false;
+            Settings.GeneralSettings.m_UseImpersonationO365 = false;
+            Settings.GeneralSettings.m_useImpersonationExch = false;
             Settings.Constant.m_IsInvalidSettings = false;
             Settings.Constant.m_IsExchangeSettingsInvalid = false;
             Settings.Constant.m_boolStopValidation = false;
@@ -128,11 +130,16 @@ namespace ExportModule.Tests
         }
 
         /// <summary>
-        /// The dialog as ExportLauncher opens it, shown so that visibility reads as on screen.
+        /// The dialog as ExportLauncher opens it, or with the example host's folder tree, shown so
+        /// that visibility reads as on screen.
         /// </summary>
         protected ExportOptionView Open(bool p_bShowTreeView = false)
         {
             ExportOptionView objView = new ExportOptionView(p_bShowTreeView);
+            if (p_bShowTreeView)
+            {
+                objView.ShowFolderSelTreeView(FolderTreeHost.Program.BuildFolderTree().Nodes, new ImageList());
+            }
             m_lstForms.Add(objView);
             objView.Show();
             Application.DoEvents();

@@ -150,6 +150,7 @@ namespace ExportModule.UserControls
             this.sysDataGridMailbox.Columns[0].ReadOnly = true;
             this.sysDataGridMailbox.Columns[1].ReadOnly = true;
             this.sysDataGridMailbox.Columns[3].Visible = false;
+            this.sysDataGridMailbox.Columns[4].DefaultCellStyle.NullValue = null;
             this.sysDataGridMailbox.Columns[4].HeaderText = "Valid";
             this.sysDataGridMailbox.Columns[4].ReadOnly = true;
             this.sysDataGridMailbox.Dock = System.Windows.Forms.DockStyle.Fill;
