@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using GalneVan.Tools;
@@ -144,7 +145,10 @@ namespace ExportModule
         {
             try
             {
-                if (Constant.m_IsInvalidSettings || Constant.m_IsExchangeSettingsInvalid)
+                // The IP checks clear m_IsInvalidSettings whatever the version, so a Live Exchange
+                // server given without a version is looked for here.
+                bool bNoServerVersion = m_dictControlNodes.Keys.OfType<LiveExchange>().Any(objLive => objLive.sysTxtServerIP.Text != string.Empty && objLive.comBxExchangeVersion.SelectedIndex <= 0);
+                if (Constant.m_IsInvalidSettings || Constant.m_IsExchangeSettingsInvalid || bNoServerVersion)
                 {
                     SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_strInvalidSettings);
                     return;

@@ -165,7 +165,6 @@ namespace ExportModule.Tests
             OpenAdvancedSettings(objView, objSettings =>
             {
                 Leave(ControlOnTab<LiveExchange>(objSettings), "127.0.0.1", "127.0.0.1");
-                ControlOnTab<LiveExchange>(objSettings).comBxExchangeVersion.SelectedIndex = 0;
                 strRefused = Save(objSettings);
                 UI.Get<Button>(objSettings, "sysBtnCancel").PerformClick();
             });
