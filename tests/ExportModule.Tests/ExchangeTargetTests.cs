@@ -42,6 +42,18 @@ namespace ExportModule.Tests
             return objView;
         }
 
+        /// <summary>
+        /// What choosing the CSV option and browsing to a file with these lines leaves in
+        /// GeneralSettings.
+        /// </summary>
+        private static void UseCsv(string p_strLines)
+        {
+            string strCsv = Path.GetTempFileName();
+            File.WriteAllText(strCsv, p_strLines);
+            Settings.GeneralSettings.m_strExchUseCSV = true;
+            Settings.GeneralSettings.m_strExchCSVFilePath = strCsv;
+        }
+
         private static DataGridView MappingGrid(ExportOptionView p_objView)
         {
             return UI.Get<MailboxMappingGridControl>(p_objView, "ctrlMailboxMapping").sysDataGridMailbox;
@@ -138,10 +150,7 @@ namespace ExportModule.Tests
         {
             GiveLiveExchangeSettings();
             ExportOptionView objView = OpenTreeForExchange();
-            string strCsv = Path.GetTempFileName();
-            File.WriteAllText(strCsv, "Mailbox,User,Password\nalice,alice@dest.example.com,alice-pass\ncarol,carol@dest.example.com,carol-pass\n");
-            Settings.GeneralSettings.m_strExchUseCSV = true;
-            Settings.GeneralSettings.m_strExchCSVFilePath = strCsv;
+            UseCsv("Mailbox,User,Password\nalice,alice@dest.example.com,alice-pass\ncarol,carol@dest.example.com,carol-pass\n");
 
             Assert.Equal(new[] { Settings.Message.m_MailboxNotFound }, Click(objView, "sysBtnNext", DialogResult.No));
             Assert.Null(UI.Get<MailboxMappingGridControl>(objView, "ctrlMailboxMapping"));
@@ -163,10 +172,7 @@ namespace ExportModule.Tests
         {
             GiveLiveExchangeSettings();
             ExportOptionView objView = OpenTreeForExchange();
-            string strCsv = Path.GetTempFileName();
-            File.WriteAllText(strCsv, "Mailbox,User,Password\nalice\n");
-            Settings.GeneralSettings.m_strExchUseCSV = true;
-            Settings.GeneralSettings.m_strExchCSVFilePath = strCsv;
+            UseCsv("Mailbox,User,Password\nalice\n");
 
             Assert.Equal(new[] { Settings.Message.m_strCsvFileError }, Click(objView, "sysBtnNext"));
         }
