@@ -177,7 +177,7 @@ namespace ExportModule.Tests
         public void SavedValuesOfATypeAreReadBackKeepingThePassword()
         {
             string strFile = SettingsFile
-                .Replace("<ServerIP name=\"Exchange Server IP\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"\" />", "<ServerIP name=\"Exchange Server IP\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"10.0.0.5\" />")
+                .Replace("<ServerIP name=\"Exchange Server IP\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"\" />", "<ServerIP name=\"Exchange Server IP\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"127.0.0.5\" />")
                 .Replace("<AdminName name=\"Admin Name :\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"\" />", "<AdminName name=\"Admin Name :\" ForeColor=\"Black\" Font=\"Segoe UI\" value=\"admin@example.com\" />");
             System.IO.File.WriteAllText(Settings.XMLDoc.m_strBasicExportSettings.Replace('\\', '/'), strFile);
             Settings.GeneralSettings.m_objExchangeUserCredentials = new ExchangeUserCredentials { UserAdmin = new Credentials("old", "kept-pass") };
@@ -187,7 +187,7 @@ namespace ExportModule.Tests
             objSettings.ReadAllExportSettings(Settings.ExportAs.EXCHANGE);
             objSettings.ReadAllExportSettings(Settings.ExportAs.PST);
 
-            Assert.Equal("10.0.0.5", Settings.GeneralSettings.m_objExchangeUserCredentials.ExchangeServerIP);
+            Assert.Equal("127.0.0.5", Settings.GeneralSettings.m_objExchangeUserCredentials.ExchangeServerIP);
             Assert.Equal("admin@example.com", Settings.GeneralSettings.m_objExchangeUserCredentials.UserAdmin.UserName);
             Assert.Equal("kept-pass", Settings.GeneralSettings.m_objExchangeUserCredentials.UserAdmin.Password);
             Assert.False(Settings.GeneralSettings.m_bApplyDateFilter);
