@@ -812,15 +812,12 @@ namespace ExportModule
                         if (string.Equals(p_strSelectedExportType, "csv", StringComparison.InvariantCultureIgnoreCase))
                         {
                           ExpAs = ExportAs.CSV;
-                          sysChkSkipSystemFolders.Visible = lnkLblSystemFolders.Visible = m_SkipSystemFolderVisibility = false;
+                          sysChkSkipSystemFolders.Visible = lnkLblSystemFolders.Visible = false;
                         }
                     }
                 }
                 else
                 {
-                    // This is cleared before the assignment below reads it, so for PST the
-                    // skip-system-folders checkbox and its link are always hidden.
-                    this.m_SkipSystemFolderVisibility = false;
                     ExpAs = ExportAs.PST;
 
 

@@ -36,6 +36,12 @@ namespace ExportModule.Tests
 
             Assert.True(UI.Get<CheckBox>(objView, "sysChkUseOutlook").Visible);
             Assert.True(UI.Get<Button>(objView, "sysBtnAdvSettings").Visible);
+            Assert.True(UI.Get<CheckBox>(objView, "sysChkSkipSystemFolders").Visible);
+            Assert.True(UI.Get<LinkLabel>(objView, "lnkLblSystemFolders").Visible);
+
+            UI.ChooseType(objView, "CSV");
+            Assert.False(UI.Get<CheckBox>(objView, "sysChkSkipSystemFolders").Visible);
+            Assert.False(UI.Get<LinkLabel>(objView, "lnkLblSystemFolders").Visible);
 
             UI.ChooseType(objView, "vCard");
             Assert.Equal(Settings.ExportAs.vCard, ExportOptionView.ExpAs);
@@ -53,11 +59,15 @@ namespace ExportModule.Tests
             UI.ChooseType(objView, "Exchange");
             Assert.Equal(Settings.ExportAs.EXCHANGE, ExportOptionView.ExpAs);
             Assert.False(objPanel.Controls.Contains(objDestination));
-            Assert.True(objPanel.Controls.OfType<UserValidationControl>().Single().Visible);
+            UserValidationControl objMailbox = objPanel.Controls.OfType<UserValidationControl>().Single();
+            Assert.True(objMailbox.Visible);
+            Assert.Equal(objMailbox.Size, objMailbox.Controls[0].Size);
 
             UI.ChooseType(objView, "PST");
             UI.ChooseType(objView, "PST");
             Assert.True(objPanel.Controls.Contains(objDestination));
+            Assert.True(UI.Get<CheckBox>(objView, "sysChkSkipSystemFolders").Visible);
+            Assert.True(UI.Get<LinkLabel>(objView, "lnkLblSystemFolders").Visible);
             Assert.Equal(1, objGrid.Rows.Cast<DataGridViewRow>().Count(r => (bool)r.Cells[0].Value));
             Assert.Equal("PST", Settings.GeneralSettings.m_strSelectedExportType);
         }
@@ -99,9 +109,10 @@ namespace ExportModule.Tests
         [Fact]
         public void SystemFoldersLinkOpensTheExplanation()
         {
-            ExportOptionView objView = Open();
+            LinkLabel objLink = UI.Get<LinkLabel>(Open(), "lnkLblSystemFolders");
+            Assert.True(objLink.Visible);
             string strText = null;
-            UI.Run(() => UI.Call(objView, "lnkLblSystemFolders_LinkClicked", null, null), objForm =>
+            UI.Run(() => UI.Call(objLink, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(objLink.Links[0])), objForm =>
             {
                 strText = objForm.Controls.OfType<Label>().Single().Text;
                 objForm.Controls.OfType<Button>().Single().PerformClick();

@@ -142,6 +142,7 @@ namespace ExportModule.UserControls
             this.sysGrpMailbox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.sysValidationPicBx)).EndInit();
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
