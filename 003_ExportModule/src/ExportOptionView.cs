@@ -802,7 +802,7 @@ namespace ExportModule
                         ExpAs = ExportAs.vCard;
                         sysBtnAdvSettings.Visible = false;
                         sysChkMergeVcard.Visible = m_MergeVcardInToSingleFile;
-                        sysChkSkipSystemFolders.Visible = false;
+                        sysChkSkipSystemFolders.Visible = lnkLblSystemFolders.Visible = false;
                     }
                     else
                     {

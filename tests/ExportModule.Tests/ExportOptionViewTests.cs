@@ -70,6 +70,9 @@ namespace ExportModule.Tests
             Assert.True(UI.Get<LinkLabel>(objView, "lnkLblSystemFolders").Visible);
             Assert.Equal(1, objGrid.Rows.Cast<DataGridViewRow>().Count(r => (bool)r.Cells[0].Value));
             Assert.Equal("PST", Settings.GeneralSettings.m_strSelectedExportType);
+
+            UI.ChooseType(objView, "vCard");
+            Assert.False(UI.Get<LinkLabel>(objView, "lnkLblSystemFolders").Visible);
         }
 
         [Fact]
