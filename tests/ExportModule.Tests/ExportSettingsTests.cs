@@ -79,7 +79,7 @@ namespace ExportModule.Tests
         {
             ExportOptionView objView = Open();
             UI.ChooseType(objView, "Exchange");
-            string strRefused = null, strSaved = null;
+            string strRefused = null, strDirectoryRefused = null, strSaved = null;
             OpenAdvancedSettings(objView, objSettings =>
             {
                 LiveExchange objLiveExchange = ControlOnTab<LiveExchange>(objSettings);
@@ -88,12 +88,15 @@ namespace ExportModule.Tests
                 objLiveExchange.sysTxtBxAdminPass.Text = "secret-pass";
                 Leave(objLiveExchange, "300.1.1.1", "127.0.0.1");
                 strRefused = Save(objSettings);
+                Leave(objLiveExchange, "127.0.0.1", "300.1.1.1");
+                strDirectoryRefused = Save(objSettings);
 
                 Leave(objLiveExchange, "127.0.0.1", "127.0.0.1");
                 strSaved = Save(objSettings);
             });
 
             Assert.Equal(Settings.Message.m_strInvalidSettings, strRefused);
+            Assert.Equal(Settings.Message.m_strInvalidSettings, strDirectoryRefused);
             Assert.Equal(Settings.Message.m_strSettingsSaveSuccessfully, strSaved);
             ExchangeUserCredentials objCredentials = Settings.GeneralSettings.m_objExchangeUserCredentials;
             Assert.Equal(new[] { "127.0.0.1", "127.0.0.1", "admin@example.com", "secret-pass" },
@@ -103,6 +106,29 @@ namespace ExportModule.Tests
 
             // Past the credentials check, Export stops at the mailbox that was never entered.
             Assert.Equal(new[] { Settings.Message.m_MailboxNameInvalid }, UI.Run(() => UI.Get<Button>(objView, "sysBtnExport").PerformClick()));
+        }
+
+        [Fact]
+        public void Office365AdminIsValidatedUntilItsEmailChanges()
+        {
+            ExportOptionView objView = Open();
+            UI.ChooseType(objView, "Office365");
+            bool bValidated = false;
+            OpenAdvancedSettings(objView, objSettings =>
+            {
+                O365ImpersonationControl objImpersonation = ControlOnTab<O365ImpersonationControl>(objSettings);
+                objImpersonation.sysChkUseImpersonation.Checked = true;
+                objImpersonation.sysTxtAdminName.Text = "admin@example.com";
+                objImpersonation.sysTxtAdminPass.Text = "secret-pass";
+                UI.Call(objImpersonation, "sysTxtAdminPass_Leave", null, EventArgs.Empty);
+                bValidated = Settings.GeneralSettings.m_bIsvalidAdminCredentials;
+
+                objImpersonation.sysTxtAdminName.Text = "other@example.com";
+                UI.Get<Button>(objSettings, "sysBtnCancel").PerformClick();
+            });
+
+            Assert.True(bValidated);
+            Assert.False(Settings.GeneralSettings.m_bIsvalidAdminCredentials);
         }
 
         [Fact]

@@ -322,11 +322,8 @@ namespace ExportModule.UserControls
             else
             {
                 // A valid server IP alone does not clear the error. The directory box is checked
-                // next, and that check decides the label and both flags, so the two flags below
-                // always end up false whatever that check found.
+                // next, and that check decides the label and both flags.
                 sysTxtActDirIP_Leave(sysTxtActDirIP, new EventArgs());
-                Settings.Constant.m_IsExchangeSettingsInvalid = false;
-                Settings.Constant.m_IsInvalidSettings = false;
             }
         }
 

@@ -54,8 +54,8 @@ namespace ExportModule.UserControls
             try
             {
                 // Back color takes either "R,G,B" decimal components, such as "240,240,240", or a
-                // known color name. Any parse error or missing attribute jumps to the empty catch
-                // and skips the rest of the setup, including line 98.
+                // known color name. Any parse error or missing attribute jumps to the catch and
+                // skips the rest of the setup, except the checked-changed sync that the catch runs.
                 if (objXmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Contains(","))
                 {
                     f_colorCode = objXmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Split(',');
@@ -118,7 +118,9 @@ namespace ExportModule.UserControls
                 sysChkUseImpersonation_CheckedChanged(sysChkUseImpersonation, new EventArgs());
             }
             catch (Exception)
-            { }
+            {
+                sysChkUseImpersonation_CheckedChanged(sysChkUseImpersonation, new EventArgs());
+            }
         }
         #endregion
 
@@ -202,7 +204,9 @@ namespace ExportModule.UserControls
                 catch (Exception)
                 {
                     sysValidationPicBx.Image = Resources.Invalid;
+                    sysValidationPicBx.Visible = true;
                     sysLblPlzwait.Visible = false;
+                    Settings.GeneralSettings.m_bIsvalidAdminCredentials = false;
                 }
             }
         }
@@ -221,7 +225,9 @@ namespace ExportModule.UserControls
 
         private void sysTxtAdminName_TextChanged(object sender, EventArgs e)
         {
-
+            // An edited email has not been checked, so an earlier result no longer holds.
+            Settings.GeneralSettings.m_bIsvalidAdminCredentials = false;
+            sysValidationPicBx.Visible = false;
         }
 
         private void sysTxtAdminName_KeyPress(object sender, KeyPressEventArgs e)
