@@ -944,6 +944,7 @@ namespace ExportModule
                     if (sysPnlControls.Controls.Contains(ctrlUserValidation))
                     {
                         sysPnlControls.Controls.Remove(ctrlUserValidation);
+                        ctrlUserValidation.Dispose();
                         ctrlUserValidation = null;
                     }
                     ctrlUserValidation = new UserValidationControl();
@@ -1078,6 +1079,7 @@ namespace ExportModule
             bool bMailsSelected = false;
             try
             {
+                m_FolderSelected = false;
                 m_dictMailboxNames_FilePath.Clear();
                 m_dictFolderID_MailBoxName.Clear();
 
@@ -1098,9 +1100,9 @@ namespace ExportModule
         /// <summary>
         /// Walks the whole subtree and visits children whether or not their parent is checked. The
         /// return value is the m_FolderSelected field, not a result for this subtree. It only ever
-        /// turns true here, and sysBtnExport_Click clears it before walking. A checked node whose
-        /// text is an existing file path does not set it, though its folder info is still
-        /// collected.
+        /// turns true here, and CheckIfMailsSelectedForExport clears it before walking. A checked
+        /// node whose text is an existing file path does not set it, though its folder info is
+        /// still collected.
         /// </summary>
         private bool CollectCheckedFolders(TreeNode p_TreeNode)
         {
@@ -1213,6 +1215,7 @@ namespace ExportModule
             FileStream fs = null;
             StreamReader sr = null;
             int counter = 0;
+            m_bMailboxNotFound = false;
             try
             {
                 // FileShare.Read lets other readers share the file. Opening fails while another
@@ -1301,6 +1304,7 @@ namespace ExportModule
         {
             try
             {
+                m_objExportSettings?.Dispose();
                 m_objExportSettings = new ExportSettings(false, Settings.GeneralSettings.m_strSelectedExportType);
                 m_objExportSettings.GetSelectedTab(Settings.GeneralSettings.m_strSelectedExportType);
                 m_objExportSettings.ShowDialog();
@@ -1318,6 +1322,7 @@ namespace ExportModule
         {
             SystemFolder sysFldrDialog = new SystemFolder();
             sysFldrDialog.ShowDialog();
+            sysFldrDialog.Dispose();
         }
 
         private void sysChkUseOutlook_CheckedChanged(object sender, EventArgs e)
@@ -1360,6 +1365,7 @@ namespace ExportModule
                     this.txtbxDestinationPath.Text = fbDialog.SelectedPath;
                 }
             }
+            fbDialog.Dispose();
         }
 
         /// <summary>
@@ -1437,6 +1443,7 @@ namespace ExportModule
                                     {
                                         if ((row.Cells[2].Value.ToString() != "<Enter mailbox name here>") && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
                                         {
+                                            i = i + 1;
                                             continue;
                                         }
                                         else
@@ -1477,6 +1484,7 @@ namespace ExportModule
                                     {
                                         if ((row.Cells[2].Value.ToString() != "<Enter mailbox name here>") && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
                                         {
+                                            i = i + 1;
                                             continue;
                                         }
                                         else
