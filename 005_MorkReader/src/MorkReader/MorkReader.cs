@@ -284,6 +284,8 @@ namespace MorkReader
         private bool ScanAddressBook(ref string path)
         {
             _morkPosition = 0;
+            _count = 0;
+            _percentage = 0;
 
             bool result = false;
             if (_contactListDictionary != null)
@@ -657,6 +659,7 @@ namespace MorkReader
             catch (Exception ex)
             {
                 _objLog.Error("Scan()", ex);
+                return returnValue;
             }
 
             return true;
@@ -668,7 +671,7 @@ namespace MorkReader
         /// <returns>True if succeeds.</returns>
         private bool StopProcess()
         {
-            RaiseStopEvent(false);
+            RaiseStopEvent(true);
             return true;
         }
 
@@ -750,6 +753,7 @@ namespace MorkReader
             catch (Exception ex)
             {
                 _objLog.Error("Open()", ex);
+                return false;
             }
 
             return Parse();
@@ -1019,8 +1023,9 @@ namespace MorkReader
                                     setMark = setMark + (char)currentmorkData;
                                     valueInBytes.Add(currentmorkData);
                                 }
-                                else
+                                else if ((13 == currentmorkData) && (_morkPosition < _morkData.Length) && (10 == _morkData[_morkPosition]))
                                 {
+                                    // The LF of a CR LF line break.
                                     currentmorkData = NextByte();
                                 }
 
@@ -1029,9 +1034,10 @@ namespace MorkReader
 
                         case '$':
                             {
-                                setMark = setMark + currentChar;
-                                setMark = setMark + currentChar;
-                                valueInBytes.Add(currentmorkData);
+                                // "$" and two hex digits stand for one byte, so "$C3$A9" is the UTF-8 of one accented letter.
+                                string hexByte = string.Empty + (char)NextByte() + (char)NextByte();
+                                currentmorkData = byte.Parse(hexByte, System.Globalization.NumberStyles.HexNumber);
+                                setMark = setMark + (char)currentmorkData;
                                 valueInBytes.Add(currentmorkData);
                                 break;
                             }
@@ -1093,7 +1099,7 @@ namespace MorkReader
                         else
                         {
                             _nextAddValueId--;
-                            _values[_nextAddValueId] = setMark;
+                            _values[_nextAddValueId] = Encoding.UTF8.GetString(valueInBytes.ToArray());
                             SetCurrentRow(tableScope, tableId, rowScope, rowId, columnId, _nextAddValueId);
                         }
                     }
@@ -2054,8 +2060,9 @@ namespace MorkReader
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _objLog.Error("FindAllFolders()", ex);
             }
 
             // Release objects.
@@ -2385,12 +2392,7 @@ namespace MorkReader
                     {
                         int indexNum = int.Parse(columnValue.Substring("Address".Length));
                         int indexValue = int.Parse(value, System.Globalization.NumberStyles.HexNumber);
-                        indexValue--;
-                        if (indexValue > 0)
-                        {
-                            var addressBookId = _addressBook.Keys.ElementAt(indexValue);
-                            addressBookListClass[indexNum] = _addressBook[addressBookId];
-                        }
+                        addressBookListClass[indexNum] = _addressBook[indexValue];
                     }
                     catch (Exception)
                     {

@@ -205,6 +205,8 @@ namespace MorkReader
             // Parsing restarts at byte 0 of the new file. The working dictionaries are cleared so
             // that nothing from a previous file carries over.
             _morkPosition = 0;
+            _count = 0;
+            _percentage = 0;
 
             if(_contactListDictionary != null)
                 _contactListDictionary.Clear();
@@ -317,8 +319,8 @@ namespace MorkReader
         /// <summary>
         /// Raises a found event for each contact and list in one folder, then reports completion
         /// with the total count. In folder mode, only the snapshot whose key equals the folder id
-        /// is used. Otherwise the whole working address book is used, and the lists are cleared
-        /// once they have been reported.
+        /// is used. Otherwise the whole working address book is used, and the lists stay for
+        /// GetDistributionList.
         /// </summary>
         private uint GetFolderItems(GetParams p_objGetParams, FolderID p_objFolderIds)
         {
@@ -382,7 +384,6 @@ namespace MorkReader
                         eventDistListFound(distListItem);
                     }
                     count += _distributionListDictionary.Values.Count;
-                    _distributionListDictionary.Clear();
                 }
             }
            
@@ -474,7 +475,7 @@ namespace MorkReader
         /// <summary>
         /// Entry point for both a folder and a single file. A folder is walked by FolderScan. A
         /// single file gets one mailbox and one Contacts folder and is parsed as .mab. Any
-        /// exception is logged, and the method still returns true.
+        /// exception is logged, and the method returns false.
         /// </summary>
         private Boolean Scan(ScanParams p_objScanParams)
         {
@@ -486,7 +487,7 @@ namespace MorkReader
             try
             {
                 // This throws for a path that does not exist. The exception is caught below, and
-                // the method returns true without raising a mailbox.
+                // the method returns false without raising a mailbox.
                 FileAttributes attr = System.IO.File.GetAttributes(SrcFilePath);
 
                 if ((attr & FileAttributes.Directory) == FileAttributes.Directory)
@@ -541,6 +542,7 @@ namespace MorkReader
             catch (Exception e)
             {
                 _objLog.Error("Scan()", e);
+                return bRetVal;
             }
 
             return true;
@@ -548,7 +550,7 @@ namespace MorkReader
 
         private bool StopProcess()
         {
-            RaiseStopEvent(false);
+            RaiseStopEvent(true);
             return true;
         }
 
@@ -625,8 +627,7 @@ namespace MorkReader
 
         /// <summary>
         /// Reads the whole file into memory and parses it. If the read fails, the error is logged
-        /// and Parse still runs on whatever _morkData held before, which may be the previous file
-        /// or null.
+        /// and false is returned without parsing.
         /// </summary>
         private bool Open(ref string path)
         {
@@ -640,6 +641,7 @@ namespace MorkReader
             catch (Exception e)
             {
                 _objLog.Error("Open()", e);
+                return false;
             }
             return Parse();
         }
@@ -832,19 +834,20 @@ namespace MorkReader
                                 valueText += current.ToString();
                             break;
                         // A backslash takes the next byte literally. A backslash before CR or LF
-                        // is a line continuation, and the line break together with the following
-                        // byte is dropped.
+                        // is a line continuation, and the line break, CR LF or a single CR or LF,
+                        // is dropped.
                         case '\\':
                             currentByte = NextByte();
                             if (currentByte != 13 && currentByte != 10)
                                 valueText += ((char)currentByte).ToString();
-                            else
+                            else if (currentByte == 13 && _morkPosition < _morkData.Length && _morkData[_morkPosition] == 10)
                                 currentByte = NextByte();
                             break;
-                        // A '$' is kept doubled in the value text.
+                        // A '$' and two hex digits stand for one byte, which is added like any
+                        // other byte of the value text.
                         case '$':
-                            valueText += current.ToString();
-                            valueText += current.ToString();
+                            string hexByte = ((char)NextByte()).ToString() + ((char)NextByte()).ToString();
+                            valueText += ((char)byte.Parse(hexByte, NumberStyles.HexNumber)).ToString();
                             break;
                         default:
                             if (isColumn)
@@ -1534,8 +1537,8 @@ namespace MorkReader
         /// <summary>
         /// Collects the folder tree and reports 20%. It then scans each folder for .mab and .sqlite
         /// files and spreads the remaining 80% evenly. The step uses integer division, so 3 folders
-        /// give 26 each and end at 98. If no folder was collected, _scannedFolders stays null and
-        /// the loop throws; that is caught, and the method returns false.
+        /// give 26 each and end at 98. If no folder was collected, it reports 100% and returns
+        /// true.
         /// </summary>
         private bool FolderScan()
         {
@@ -1552,17 +1555,15 @@ namespace MorkReader
                 if (eGetPercentage != null)
                     eGetPercentage(progress);
 
-                if (_scannedFolders != null)
+                // A folder where no address book was found leaves nothing collected.
+                if (_scannedFolders == null || _scannedFolders.Count == 0)
                 {
-                    if (_scannedFolders.Count == 0)
-                    {
-                        progress += 80;
-                        if (eGetPercentage != null)
-                            eGetPercentage(progress);
-                        return true;
-                    }
-                    progressStep = 80 / _scannedFolders.Count;
+                    progress += 80;
+                    if (eGetPercentage != null)
+                        eGetPercentage(progress);
+                    return true;
                 }
+                progressStep = 80 / _scannedFolders.Count;
 
                 extensions.Add(".mab");
                 extensions.Add(".sqlite");
@@ -2285,7 +2286,7 @@ namespace MorkReader
                     {
 
                         InvalidFile = true;
-                       
+                        SqliteReader.ContactEntry.Clear();
                         return SqliteReader.ReadContactProperties(OutlookStyleUIView.SelectedNode);
 
                     }
