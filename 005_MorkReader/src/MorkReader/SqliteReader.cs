@@ -37,8 +37,8 @@ namespace MorkReader
 		public static string _srcFilePath;
 		
         /// <summary>
-        /// Holds GrpContactInfo objects. ReadGroupContactEntry calls Contains with a string key,
-        /// and that never equals one of these objects.
+        /// Holds GrpContactInfo objects. ReadGroupContactEntry matches list_cards rows to them by
+        /// key.
         /// </summary>
         public static List<object> AllGroupContact = new List<object>();
         public static Dictionary<string, DistListItem> _distributionListDictionary = new Dictionary<string, DistListItem>();
@@ -253,7 +253,7 @@ namespace MorkReader
             SQLiteDataReader rdr = sqlData.ExecuteReader();
             while (rdr.Read())
             {
-                if (AllGroupContact.Contains(rdr.GetValue(0).ToString()))
+                if (AllGroupContact.Cast<GrpContactInfo>().Any(g => g.key == rdr.GetValue(0).ToString()))
                 {
                     GroupContactEntryList.Add(rdr.GetValue(1).ToString());
                     GroupContact.Add(rdr.GetValue(1).ToString());
@@ -429,6 +429,7 @@ namespace MorkReader
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static uint ReadContactProperties(string filename)
         {
+            count = 0;
             try
             {
                 int AdvSearchKey = 0;
@@ -506,6 +507,8 @@ namespace MorkReader
                                         }
 
                                     }
+                                    rdr1.Close();
+                                    sqlData1.Dispose();
 
 
                                     AddressBookFields memberproperties = new AddressBookFields();
@@ -626,8 +629,7 @@ namespace MorkReader
                 _objLog.Error("Method Name :  ReadContactProperties", ex);
             }
 
-            // Returns the running total of contacts built so far, not the count from this file
-            // alone.
+            // Returns the number of contacts built by this call.
             return count;
         }
 
@@ -663,6 +665,8 @@ namespace MorkReader
 
 
             }
+            rdr.Close();
+            sqlData.Dispose();
             AssignProperties();
         }
 
@@ -870,9 +874,10 @@ namespace MorkReader
             else
             {
                 SysUtil.ShowAlert("PrinoVex Thunderbird Address Book Converter", "Please select proper file", Choice.Ok, IconType.Warning);
-                // After the warning it still calls ReadContactProperties with a null path. That
-                // call works against whatever connection is currently open and returns the
-                // accumulated count.
+                // After the warning it still calls ReadContactProperties with a null path. The
+                // card ids of an earlier file are cleared first, so nothing is read and 0 is
+                // returned.
+                ContactEntry.Clear();
                 return ReadContactProperties(null);
             }
         }
@@ -987,8 +992,7 @@ namespace MorkReader
                     this.eGetMailbox(_mailbox);
 
 
-                FolderScan();
-                return true;
+                return FolderScan();
             }
             else
             {
@@ -1508,15 +1512,9 @@ namespace MorkReader
                    {
                        try
                        {
-                           // Turns a four-digit birth year into an age-like offset: in 2024 with
-                           // BirthYear 1990 the offset becomes 2024 - 1990 - 1 = 33, and that
-                           // number is used as the year of the date. When BirthYear is not earlier
-                           // than the current year it is used unchanged.
-                           currentY = Int16.Parse(DateTime.Today.ToString("yyyy"));
+                           // BirthYear is used as the year of the date.
                            offset = Int16.Parse(CardsProperties["BirthYear"]);
-                           if (currentY > offset)
-                               offset = currentY - offset - 1;
-                           // Builds a day-month-year string such as "5-7-33" and leaves the order
+                           // Builds a day-month-year string such as "5-7-1990" and leaves the order
                            // of day and month to Convert.ToDateTime, so the current culture
                            // decides how the string is read.
                            string combined_birthday = CardsProperties["BirthDay"] + "-" + CardsProperties["BirthMonth"] + "-" + offset.ToString();
@@ -1528,10 +1526,9 @@ namespace MorkReader
                        {
                            try
                            {
-                               // Fallback for cultures that read month first. It reuses the offset
-                               // that was already computed, and it still runs when parsing
-                               // BirthYear failed, in which case the offset is whatever value it
-                               // held at that point.
+                               // Fallback for cultures that read month first. It reuses the year
+                               // read above, and it still runs when parsing BirthYear failed, in
+                               // which case the year is whatever value it held at that point.
                                string combined_birthday1 = CardsProperties["BirthMonth"] + "-" + CardsProperties["BirthDay"] + "-" + offset.ToString();
                                System.DateTime date1 = System.Convert.ToDateTime(combined_birthday1);
                                Contact.Birthday = date1;
@@ -1699,11 +1696,11 @@ namespace MorkReader
                    }
                    #endregion Email1Address
                    #region Birthday
-                   // A plain Birthday property overrides any birthday computed above.
-                   // Convert.ToDateTime throws on an unparseable value, and because nothing
-                   // catches it here, the contact is never reported or counted.
-                   if (CardsProperties.ContainsKey("Birthday"))
-                       Contact.Birthday = Convert.ToDateTime(CardsProperties["Birthday"]);
+                   // A plain Birthday property overrides any birthday computed above. A value
+                   // that is not a date is skipped, and the contact keeps its other fields.
+                   DateTime birthday;
+                   if (CardsProperties.ContainsKey("Birthday") && DateTime.TryParse(CardsProperties["Birthday"], out birthday))
+                       Contact.Birthday = birthday;
                    #endregion Birthday
                    #region Company
                    if (CardsProperties.ContainsKey("Company"))
@@ -1789,8 +1786,7 @@ namespace MorkReader
                    ViewManager.p_IReaderObj_eventContactFound(Contact);
                     AllContacts.Add(Contact);
 					
-                   // Shared static counter that ReadContactProperties returns. It is never reset
-                   // in the code shown here, so it accumulates across files.
+                   // Shared static counter that ReadContactProperties resets and returns.
                    count++;
                }
             }
