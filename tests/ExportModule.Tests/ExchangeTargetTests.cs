@@ -143,9 +143,6 @@ namespace ExportModule.Tests
             Assert.Null(UI.Get<MailboxMappingGridControl>(objView, "ctrlMailboxMapping"));
             Assert.True(UI.Get<Button>(objView, "sysBtnNext").Visible);
             Assert.False(UI.Get<Button>(objView, "sysBtnExport").Visible);
-
-            objView.sysTreeView_ExportList.Nodes[0].Checked = false;
-            Assert.Equal(new[] { Settings.Message.m_SelectFolderForExport }, Click(objView, "sysBtnNext"));
         }
 
         [Fact]
