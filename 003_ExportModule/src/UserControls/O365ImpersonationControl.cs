@@ -54,8 +54,8 @@ namespace ExportModule.UserControls
             try
             {
                 // Back color takes either "R,G,B" decimal components, such as "240,240,240", or a
-                // known color name. Any parse error or missing attribute jumps to the catch and
-                // skips the rest of the setup, except the checked-changed sync that the catch runs.
+                // known color name. Any parse error or missing attribute jumps to the empty catch
+                // and skips the rest of the setup, but not the checked-changed sync in finally.
                 if (objXmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Contains(","))
                 {
                     f_colorCode = objXmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Split(',');
@@ -110,15 +110,15 @@ namespace ExportModule.UserControls
                     sysTxtAdminName.Text = Settings.GeneralSettings.m_objO365UserCredentials.UserAdmin.UserName;
                     sysTxtAdminPass.Text = Settings.GeneralSettings.m_objO365UserCredentials.UserAdmin.Password;
                 }
-
+            }
+            catch (Exception)
+            { }
+            finally
+            {
                 // Runs the checked-changed handler by hand so the settings flag and the enabled
                 // state of both text boxes match the initial Checked value. Setting Checked
                 // earlier raises the event only if the value changes, so an unchanged false would
                 // skip it.
-                sysChkUseImpersonation_CheckedChanged(sysChkUseImpersonation, new EventArgs());
-            }
-            catch (Exception)
-            {
                 sysChkUseImpersonation_CheckedChanged(sysChkUseImpersonation, new EventArgs());
             }
         }
