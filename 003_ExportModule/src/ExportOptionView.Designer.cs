@@ -381,7 +381,7 @@ namespace ExportModule
             this.sysDataGridViewExportOptionHolder.TabIndex = 0;
             this.sysDataGridViewExportOptionHolder.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.sysDataGridViewExportOptionHolder_CellContentClick);
             this.sysDataGridViewExportOptionHolder.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.sysDataGridViewExportOptionHolder_CellMouseClick);
-            this.sysDataGridViewExportOptionHolder.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.sysDataGridView1_CellPainting);
+            this.sysDataGridViewExportOptionHolder.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.sysDataGridViewExportOptionHolder_CellPainting);
             // 
             // sysPnlControls
             // 

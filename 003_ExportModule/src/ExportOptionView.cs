@@ -23,8 +23,7 @@ namespace ExportModule
 {
     public partial class ExportOptionView : Form
     {
-        private const string CLASS_NAME = "ExportOptionView",
-        CLASSNAME = "ExportOptionView";
+        private const string CLASS_NAME = "ExportOptionView";
         public delegate void ExportBtnClick(bool BtnClick);
         public event ExportBtnClick ExportBtnVisible;
 
@@ -189,7 +188,7 @@ namespace ExportModule
         try
         {
             Col1 = new DataGridViewCheckBoxColumn();
-            Col1.Name = "Export AS";
+            Col1.Name = Constant.m_strGridColoumExportAs;
             Col1.ValueType = typeof(bool);
             // The 20-pixel width holds the 14-pixel radio mark drawn by the CellPainting handler.
             Col1.Width = 20;
@@ -197,7 +196,7 @@ namespace ExportModule
             sysDataGridViewExportOptionHolder.Columns.Add(Col1);
 
             textCol = new DataGridViewTextBoxColumn();
-            textCol.Name = "Export Type Name";
+            textCol.Name = Constant.m_strGridColoumExportType;
             textCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             sysDataGridViewExportOptionHolder.Columns.Add(textCol);
 
@@ -587,12 +586,12 @@ namespace ExportModule
         /// / 2 = 3 and Y = (22 - 14) / 2 = 4. A null value paints as unchecked. Setting Handled
         /// stops the default checkbox from being drawn over it.
         /// </summary>
-        private void sysDataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        private void sysDataGridViewExportOptionHolder_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             
             try
             {
-                if (e.ColumnIndex == sysDataGridViewExportOptionHolder.Columns["Export AS"].Index && e.RowIndex >= 0)
+                if (e.ColumnIndex == sysDataGridViewExportOptionHolder.Columns[Constant.m_strGridColoumExportAs].Index && e.RowIndex >= 0)
                 {
                     e.PaintBackground(e.ClipBounds, true);
                     Rectangle rectangle = new Rectangle();
@@ -631,7 +630,7 @@ namespace ExportModule
             string colName = null;
             try
             {
-                colName = "Export AS";
+                colName = Constant.m_strGridColoumExportAs;
                 IsChecked = Convert.ToBoolean(sysDataGridViewExportOptionHolder.Rows[e.RowIndex].Cells[0].Value);
 
                 if (IsChecked)
@@ -677,7 +676,7 @@ namespace ExportModule
             string colName = null;
             try
             {
-                colName = "Export AS";
+                colName = Constant.m_strGridColoumExportAs;
                 IsChecked = Convert.ToBoolean(sysDataGridViewExportOptionHolder.Rows[e.RowIndex].Cells[0].Value);
 
                 if (IsChecked)
@@ -724,7 +723,7 @@ namespace ExportModule
         {
             try
             {
-                string exportType = Convert.ToString(sysDataGridViewExportOptionHolder.Rows[p_intIndex].Cells["Export Type Name"].Value);
+                string exportType = Convert.ToString(sysDataGridViewExportOptionHolder.Rows[p_intIndex].Cells[Constant.m_strGridColoumExportType].Value);
 
                 // Moving the current cell to the name column highlights the chosen row, since the
                 // grid selects full rows.
@@ -990,7 +989,7 @@ namespace ExportModule
                 {
                     if (!CheckIfMailsSelectedForExport())
                     {
-                        SysUtil.ShowAlert( "", Constant.m_Product, "There are no folder(s) selected. Please selecet folder(s) to export.");
+                        SysUtil.ShowAlert( "", Constant.m_Product, Settings.Message.m_SelectFolderForExport);
                         return;
                     }
 
@@ -1001,12 +1000,12 @@ namespace ExportModule
                     {
                         if (GeneralSettings.m_objExchangeUserCredentials == null)
                         {
-                            SysUtil.ShowAlert( "", Constant.m_Product, "Please check Live Exchange settings and try again.");
+                            SysUtil.ShowAlert( "", Constant.m_Product, Settings.Message.m_strErrorExchangeSettings);
                             return;
                         }
                         else if (GeneralSettings.m_UseImpersonationO365)
                         {
-                            SysUtil.ShowAlert("", Constant.m_Product, "Please check O365 settings and try again");
+                            SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_strErrorO365Settings);
                             return;
                         }
                     }
@@ -1014,7 +1013,7 @@ namespace ExportModule
                     {
                         if ((GeneralSettings.m_objO365UserCredentials == null) && (GeneralSettings.m_UseImpersonationO365))
                         {
-                            SysUtil.ShowAlert("", Constant.m_Product, "Please check O365 settings and try again");
+                            SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_strErrorO365Settings);
                             return;
                         }
                     }
@@ -1029,14 +1028,14 @@ namespace ExportModule
 
                         if (!readCSVFile(GeneralSettings.m_strExchCSVFilePath))
                         {
-                            SysUtil.ShowAlert("", Constant.m_Product, "Can not read csv file. Please check if file is correct or make sure that file is not open in any other application");
+                            SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_strCsvFileError);
                             return;
                         }
                         else
                         {
                             if (m_bMailboxNotFound)
                             {
-                                DialogResult result = SysUtil.ShowAlert("PrinoVex", Constant.m_Product, "Some of the mailboxes from CSV are not found in scanned file(s). Results may be inconsistance. Would you like to continue ?", Choice.YesNo, IconType.Information);
+                                DialogResult result = SysUtil.ShowAlert(Constant.m_Company, Constant.m_Product, Settings.Message.m_MailboxNotFound, Choice.YesNo, IconType.Information);
                                 if (result == DialogResult.No)
                                 {
                                     return;
@@ -1083,7 +1082,7 @@ namespace ExportModule
                 m_dictMailboxNames_FilePath.Clear();
                 m_dictFolderID_MailBoxName.Clear();
 
-               for (int i = 0; (i <= (this.sysTreeView_ExportList.Nodes.Count - 1)); i = (i + 1))
+               for (int i = 0; i < this.sysTreeView_ExportList.Nodes.Count; i++)
                {
                    if (CollectCheckedFolders(this.sysTreeView_ExportList.Nodes[i]))
                        bMailsSelected = true;
@@ -1165,15 +1164,13 @@ namespace ExportModule
         private void getMailboxNamesOfSelectedFolders(TreeNode p_TreeNode)
         {
             NodeInfo objNodeInfo = null;
-            object obj = null;
             try
             {
                 if (p_TreeNode != null && p_TreeNode.Tag != null)
                 {
                     try
                     {
-                        obj = p_TreeNode.Tag;
-                        objNodeInfo = (NodeInfo)obj;
+                        objNodeInfo = (NodeInfo)p_TreeNode.Tag;
                     }
                     catch (Exception)
                     {
@@ -1383,7 +1380,7 @@ namespace ExportModule
                     m_FolderSelected = false;
                     if (!CheckIfMailsSelectedForExport())
                     {
-                        SysUtil.ShowAlert("", Constant.m_Product, "There are no folder(s) selected. Please selecet folder(s) to export.");
+                        SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_SelectFolderForExport);
                         return;
                     }
 
@@ -1394,13 +1391,13 @@ namespace ExportModule
                 {
                     if (GeneralSettings.m_objExchangeUserCredentials == null)
                     {
-                        SysUtil.ShowAlert("", Constant.m_Product, "Please check Live Exchange settings and try again.");
+                        SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_strErrorExchangeSettings);
                         return;
                     }
                 }
                 else if (string.IsNullOrEmpty(this.txtbxDestinationPath.Text) && ExpAs != ExportAs.PRINT && ExpAs != ExportAs.Office365)
                 {
-                    SysUtil.ShowAlert("", Constant.m_Product, "Please select destination folder.");
+                    SysUtil.ShowAlert("", Constant.m_Product, Settings.Message.m_strErrorDestination);
                     return;
                 }
 
@@ -1413,7 +1410,7 @@ namespace ExportModule
 
                 if (ExpAs == ExportAs.EXCHANGE && GeneralSettings.m_bIsMailboxNameInvalid)
                 {
-                    SysUtil.ShowAlert(Constant.m_Product, "Some Mailbox names are invalid.");
+                    SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_MailboxNameInvalid);
                     return;
                 }
 
@@ -1426,7 +1423,7 @@ namespace ExportModule
                             // With impersonation off, each mapping row needs cell 4's Tag to read
                             // "Valid". It also needs either a non-empty Tag in cell 3, which is
                             // copied into a cell 3 Value, or a name in cell 2 other than the
-                            // "<Enter mailbox name here>" placeholder. Any other row stops the
+                            // MailboxMappingGridControl.m_strEnterMailboxName placeholder. Any other row stops the
                             // export with an alert. A null Tag in cell 3 or a null value in cell 2
                             // throws and is logged, and the export does not start.
                             int i = 0;
@@ -1441,21 +1438,21 @@ namespace ExportModule
                                     }
                                     else
                                     {
-                                        if ((row.Cells[2].Value.ToString() != "<Enter mailbox name here>") && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
+                                        if ((row.Cells[2].Value.ToString() != MailboxMappingGridControl.m_strEnterMailboxName) && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
                                         {
                                             i = i + 1;
                                             continue;
                                         }
                                         else
                                         {
-                                            SysUtil.ShowAlert(Constant.m_Product, "Some Mailbox names are invalid.");
+                                            SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_MailboxNameInvalid);
                                             return;
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    SysUtil.ShowAlert(Constant.m_Product, "Some Mailbox names are invalid.");
+                                    SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_MailboxNameInvalid);
                                     return;
                                 }
                             }
@@ -1482,14 +1479,14 @@ namespace ExportModule
                                     }
                                     else
                                     {
-                                        if ((row.Cells[2].Value.ToString() != "<Enter mailbox name here>") && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
+                                        if ((row.Cells[2].Value.ToString() != MailboxMappingGridControl.m_strEnterMailboxName) && !string.IsNullOrEmpty(row.Cells[2].Value.ToString()))
                                         {
                                             i = i + 1;
                                             continue;
                                         }
                                         else
                                         {
-                                            SysUtil.ShowAlert(Constant.m_Product, "Some Mailbox names are invalid.");
+                                            SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_MailboxNameInvalid);
                                             return;
                                         }
 
@@ -1497,7 +1494,7 @@ namespace ExportModule
                                 }
                                 else
                                 {
-                                    SysUtil.ShowAlert(Constant.m_Product, "Some Mailbox names are invalid.");
+                                    SysUtil.ShowAlert(Constant.m_Product, Settings.Message.m_MailboxNameInvalid);
                                     return;
                                 }
                             }
