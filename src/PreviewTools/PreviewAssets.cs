@@ -105,7 +105,7 @@ namespace PreviewTools
         }
 
         [Runtime.MethodImpl(Runtime.MethodImplOptions.NoInlining)]
-        internal static bool Is64BitMachine()
+        internal static bool Is64BitProcess()
         {
 
             bool retVal = false;
@@ -119,7 +119,7 @@ namespace PreviewTools
             }
             catch (Exception ex)
             {
-                ExceptionLogger.LogError(LogCategory, "is64BitMachine", ex);
+                ExceptionLogger.LogError(LogCategory, "Is64BitProcess", ex);
 
             }
 
