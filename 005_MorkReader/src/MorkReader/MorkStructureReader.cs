@@ -390,7 +390,7 @@ namespace MorkReader
             // The folder type is forced to Contacts on the caller's FolderID object before it is
             // reported back.
             ClsFolderCompletion objFolderCompletion = new ClsFolderCompletion();
-            p_objFolderIds.m_FolderType = (int)FolderType.Contacts;
+            p_objFolderIds.m_FolderType = FolderType.Contacts;
             objFolderCompletion.m_objFolderID = p_objFolderIds;
             objFolderCompletion.m_uiFolderItemsCnt = (uint)count;
             eFolderItemsCompletion(objFolderCompletion);
@@ -1412,8 +1412,8 @@ namespace MorkReader
                 string birthday = null;
                 contactItem = new ContactItem();
                 contactItem.Contact_ID = addressBookFields.ContactId;
-                ((GenericMessageItem)contactItem).m_objIPMClassType = IPMClassType.Contact;
-                ((GenericItemID)contactItem.Contact_ID).m_objFolderID.m_FolderType = (int)FolderType.Contacts;
+                contactItem.m_objIPMClassType = IPMClassType.Contact;
+                contactItem.Contact_ID.m_objFolderID.m_FolderType = FolderType.Contacts;
 
                 // FirstName falls back to DisplayName. FullName always contains the separating
                 // space, so it is " Smith" when both names are empty.
@@ -1492,9 +1492,9 @@ namespace MorkReader
                     photo.AttachmentContactPhoto = true;
                     photo.FileName = addressBookFields.PhotoURI;
 
-                    if (((GenericMessageItem)contactItem).Attachments == null)
-                        ((GenericMessageItem)contactItem).Attachments = new ArrayList();
-                    ((GenericMessageItem)contactItem).Attachments.Add(photo);
+                    if (contactItem.Attachments == null)
+                        contactItem.Attachments = new ArrayList();
+                    contactItem.Attachments.Add(photo);
                 }
 
                 // This overrides the plain HomeAddress set above with a block built from the
@@ -1967,7 +1967,7 @@ namespace MorkReader
             distListItem = new DistListItem();
             distListItem.DistList_ID = new DistributionListID(_strReaderID, _mailBoxId_Obj.m_strMailboxID, _folder.m_objFolderID.m_strFolderID, Guid.NewGuid().ToString(), FolderType.Contacts);
             distListItem.DLName = addressBookListClass.Name;
-            ((GenericMessageItem)distListItem).m_objIPMClassType = IPMClassType.DistList;
+            distListItem.m_objIPMClassType = IPMClassType.DistList;
 
             foreach (AddressBookFields addressBookFields in addressBookListClass.AddressBookList.Values)
             {
@@ -2048,7 +2048,7 @@ namespace MorkReader
 
                     foreach (KeyValuePair<string, PersonalAddressBook> vkp in _scannedFiles)
                     {
-                        if (((GenericItemID)p_objContactID).m_objFolderID.m_strFolderID != vkp.Key)
+                        if (p_objContactID.m_objFolderID.m_strFolderID != vkp.Key)
                             continue;
 
                         for (int nIndexr = 0; nIndexr < vkp.Value.AddressBook.Count; nIndexr++)
