@@ -115,7 +115,7 @@ namespace ExportModule
             this.sysPnl_Title.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnl_Title.Movable = true;
             this.sysPnl_Title.Name = "sysPnl_Title";
-            this.sysPnl_Title.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnl_Title.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnl_Title.Size = new System.Drawing.Size(719, 30);
             this.sysPnl_Title.TabIndex = 0;
             // 
@@ -155,7 +155,7 @@ namespace ExportModule
             this.sysPnl_Bottom.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnl_Bottom.Movable = true;
             this.sysPnl_Bottom.Name = "sysPnl_Bottom";
-            this.sysPnl_Bottom.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnl_Bottom.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnl_Bottom.Size = new System.Drawing.Size(719, 32);
             this.sysPnl_Bottom.TabIndex = 1;
             // 
@@ -226,7 +226,7 @@ namespace ExportModule
             this.sysPanelMainContainer.Margin = new System.Windows.Forms.Padding(0);
             this.sysPanelMainContainer.Movable = false;
             this.sysPanelMainContainer.Name = "sysPanelMainContainer";
-            this.sysPanelMainContainer.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPanelMainContainer.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPanelMainContainer.Size = new System.Drawing.Size(719, 438);
             this.sysPanelMainContainer.TabIndex = 2;
             // 
@@ -256,7 +256,7 @@ namespace ExportModule
             this.sysPnl_FolderTree.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnl_FolderTree.Movable = false;
             this.sysPnl_FolderTree.Name = "sysPnl_FolderTree";
-            this.sysPnl_FolderTree.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnl_FolderTree.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnl_FolderTree.Size = new System.Drawing.Size(251, 438);
             this.sysPnl_FolderTree.TabIndex = 2;
             // 
@@ -296,7 +296,7 @@ namespace ExportModule
             this.sysPnlExportControls.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnlExportControls.Movable = false;
             this.sysPnlExportControls.Name = "sysPnlExportControls";
-            this.sysPnlExportControls.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnlExportControls.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnlExportControls.Size = new System.Drawing.Size(468, 438);
             this.sysPnlExportControls.TabIndex = 0;
             // 
@@ -326,7 +326,7 @@ namespace ExportModule
             this.sysPanel1.Margin = new System.Windows.Forms.Padding(0);
             this.sysPanel1.Movable = false;
             this.sysPanel1.Name = "sysPanel1";
-            this.sysPanel1.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPanel1.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPanel1.Size = new System.Drawing.Size(468, 175);
             this.sysPanel1.TabIndex = 0;
             // 
@@ -399,7 +399,7 @@ namespace ExportModule
             this.sysPnlControls.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnlControls.Movable = false;
             this.sysPnlControls.Name = "sysPnlControls";
-            this.sysPnlControls.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnlControls.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnlControls.Size = new System.Drawing.Size(468, 263);
             this.sysPnlControls.TabIndex = 1;
             // 

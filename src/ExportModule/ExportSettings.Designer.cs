@@ -69,7 +69,7 @@ namespace ExportModule
             this.sysPnl_Title.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnl_Title.Movable = true;
             this.sysPnl_Title.Name = "sysPnl_Title";
-            this.sysPnl_Title.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnl_Title.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnl_Title.TabIndex = 0;
             // 
             // sysLblTitle
@@ -102,7 +102,7 @@ namespace ExportModule
             this.sysPnl_Bottom.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnl_Bottom.Movable = false;
             this.sysPnl_Bottom.Name = "sysPnl_Bottom";
-            this.sysPnl_Bottom.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnl_Bottom.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnl_Bottom.TabIndex = 2;
             // 
             // sysBtnSave

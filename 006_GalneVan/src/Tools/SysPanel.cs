@@ -12,7 +12,7 @@ namespace GalneVan.Tools.SysPanel
         /// <summary>
         /// Border colours; None draws no border.
         /// </summary>
-        public enum MyEnum
+        public enum BorderColor
         {
             None, Black, Gray, Blue
         }
@@ -23,7 +23,7 @@ namespace GalneVan.Tools.SysPanel
 
         public bool IsCurledEdge { get; set; }
 
-        public MyEnum PanelBorderColor { get; set; }
+        public BorderColor PanelBorderColor { get; set; }
 
         public bool DoubleBuffer
         {
@@ -49,7 +49,7 @@ namespace GalneVan.Tools.SysPanel
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (PanelBorderColor != MyEnum.None)
+            if (PanelBorderColor != BorderColor.None)
             {
                 ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Color.FromName(PanelBorderColor.ToString()), ButtonBorderStyle.Solid);
             }

@@ -284,7 +284,7 @@ namespace ExportModule.UserControls
             this.sysPanel1.Location = new System.Drawing.Point(0, 0);
             this.sysPanel1.Movable = false;
             this.sysPanel1.Name = "sysPanel1";
-            this.sysPanel1.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPanel1.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPanel1.Size = new System.Drawing.Size(638, 90);
             this.sysPanel1.TabIndex = 15;
             // 

@@ -578,7 +578,7 @@ namespace ExportModule.UserControls
             this.sysExchangePanel.Location = new System.Drawing.Point(0, 0);
             this.sysExchangePanel.Movable = false;
             this.sysExchangePanel.Name = "sysExchangePanel";
-            this.sysExchangePanel.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysExchangePanel.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysExchangePanel.Size = new System.Drawing.Size(726, 244);
             this.sysExchangePanel.TabIndex = 0;
             // 
@@ -611,7 +611,7 @@ namespace ExportModule.UserControls
             this.sysPnlAdmin.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnlAdmin.Movable = false;
             this.sysPnlAdmin.Name = "sysPnlAdmin";
-            this.sysPnlAdmin.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnlAdmin.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnlAdmin.Size = new System.Drawing.Size(726, 122);
             this.sysPnlAdmin.TabIndex = 0;
             // 
@@ -734,7 +734,7 @@ namespace ExportModule.UserControls
             this.sysPnlIpAddress.Margin = new System.Windows.Forms.Padding(0);
             this.sysPnlIpAddress.Movable = false;
             this.sysPnlIpAddress.Name = "sysPnlIpAddress";
-            this.sysPnlIpAddress.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.MyEnum);
+            this.sysPnlIpAddress.PanelBorderColor = default(GalneVan.Tools.SysPanel.SysPanel.BorderColor);
             this.sysPnlIpAddress.Size = new System.Drawing.Size(726, 122);
             this.sysPnlIpAddress.TabIndex = 1;
             // 
