@@ -9,7 +9,6 @@ namespace GalneVan.Widgets.SysMessagingPreviewList.Contacts
     /// </summary>
     public class MySR : ToolStripSystemRenderer
     {
-        // Methods
         public MySR()
         {
         }
