@@ -49,21 +49,21 @@ namespace ExportModule.UserControls
             {
                 // BackColor is either an "R,G,B" list such as "240,240,240" (opaque) or a colour
                 // name. A list with fewer than three parts throws.
-                if (xmlNode.Attributes["BackColor"].Value.ToString().Contains(","))
+                if (xmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Contains(","))
                 {
-                    f_colorCode = xmlNode.Attributes["BackColor"].Value.ToString().Split(',');
+                    f_colorCode = xmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Split(',');
 
                     objColor = System.Drawing.Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                 }
                 else
                 {
-                    objColor = System.Drawing.Color.FromName(xmlNode.Attributes["BackColor"].Value.ToString());
+                    objColor = System.Drawing.Color.FromName(xmlNode.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString());
                 }
 
                sysGroupBoxFilterOptions.BackColor = objColor;
 
                 sysCheckBoxDateFilter.Text = xmlNode.Attributes[XMLDoc.m_strAttribDisplayName].Value.ToString();
-                sysCheckBoxDateFilter.Font  = new System.Drawing.Font(xmlNode.Attributes["Font"].Value.ToString(), 8.25F, System.Drawing.FontStyle.Bold);
+                sysCheckBoxDateFilter.Font  = new System.Drawing.Font(xmlNode.Attributes[XMLDoc.m_strAttribFont].Value.ToString(), 8.25F, System.Drawing.FontStyle.Bold);
                 // The CheckedChanged handler is already wired by InitializeComponent, so a "true"
                 // value here also enables the pickers.
                 sysCheckBoxDateFilter.Checked = Convert.ToBoolean(xmlNode.Attributes[XMLDoc.m_strAttribValue].Value.ToString());                
@@ -76,7 +76,7 @@ namespace ExportModule.UserControls
                         // designer default.
                         if (!String.IsNullOrEmpty(objXmlNodeDatefilter.Attributes[XMLDoc.m_strAttribValue].Value.ToString()))
                         {
-                            if (objXmlNodeDatefilter.Name == "FromDate")
+                            if (objXmlNodeDatefilter.Name == Settings.UserControls.m_strDateFilterControlFromDate)
                             {
                                 if (!String.IsNullOrEmpty(objXmlNodeDatefilter.Attributes[XMLDoc.m_strAttribValue].Value.ToString()))
                                 {
@@ -88,7 +88,7 @@ namespace ExportModule.UserControls
                                     dateTimePickerFromDate.Value = DateTime.Now;
                                 }
                             }
-                            else if (objXmlNodeDatefilter.Name == "ToDate")
+                            else if (objXmlNodeDatefilter.Name == Settings.UserControls.m_strDateFilterControlToDate)
                             {
                                 if (!String.IsNullOrEmpty(objXmlNodeDatefilter.Attributes[XMLDoc.m_strAttribValue].Value.ToString()))
                                 {

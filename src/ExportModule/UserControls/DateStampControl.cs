@@ -24,15 +24,15 @@ namespace ExportModule.UserControls
             InitializeComponent();
             // BackColor is either "R,G,B" (e.g. "240,240,240" gives Color.FromArgb(240,240,240))
             // or a known color name passed to Color.FromName.
-            if (f_xmlCtrl.Attributes["BackColor"].Value.ToString().Contains(","))
+            if (f_xmlCtrl.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Contains(","))
             {
-                f_colorCode = f_xmlCtrl.Attributes["BackColor"].Value.ToString().Split(',');
+                f_colorCode = f_xmlCtrl.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString().Split(',');
 
                 objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
             }
             else
             {
-                objColor = Color.FromName(f_xmlCtrl.Attributes["BackColor"].Value.ToString());
+                objColor = Color.FromName(f_xmlCtrl.Attributes[XMLDoc.m_strAttribBackColor].Value.ToString());
             }
             
             sysGrpDateBates.BackColor = objColor;
@@ -49,7 +49,7 @@ namespace ExportModule.UserControls
 
             XmlNodeList xmlChildList;
             XmlNode NodeItem;
-            xmlChildList = XMLDoc.m_xmlDoc.GetElementsByTagName("DateFormat");
+            xmlChildList = XMLDoc.m_xmlDoc.GetElementsByTagName(Settings.UserControls.m_strDateFormat);
             NodeItem = xmlChildList[0];
             // Only the first DateFormat element is read; each child's display name becomes one
             // combo entry, in document order.
@@ -60,7 +60,7 @@ namespace ExportModule.UserControls
 
             
             
-            xmlChildList = XMLDoc.m_xmlDoc.GetElementsByTagName("DateStamp");
+            xmlChildList = XMLDoc.m_xmlDoc.GetElementsByTagName(Settings.UserControls.m_strCtrlDateStamp);
             NodeItem = xmlChildList[0];
             foreach (XmlNode Node in NodeItem)
             {

@@ -202,8 +202,7 @@ namespace ExportModule.UserControls
                                     // Child nodes here use m_strAttribDisplyValue, while the
                                     // fallback file below reads m_strAttribDisplayValue. The two
                                     // names must match the attribute names in each XML source.
-                                    object version = exchVersion.Attributes[Settings.XMLDoc.m_strAttribDisplyValue].Value.ToString();
-                                    comBxExchangeVersion.Items.Add(version);
+                                    comBxExchangeVersion.Items.Add(exchVersion.Attributes[Settings.XMLDoc.m_strAttribDisplyValue].Value.ToString());
                                 }
                                 comBxExchangeVersion.SelectedIndex = 0;
                             }
@@ -213,7 +212,6 @@ namespace ExportModule.UserControls
                                 // ServerVersion element in the basic export settings file. The
                                 // XmlResolver is set to null so that external resources are not
                                 // resolved while the file loads. No item is selected in this path.
-                                int index = 0;
                                 XmlDocument messageXMLDoc = new XmlDocument();
                                 messageXMLDoc.XmlResolver = null;
                                 XmlNodeList serverVersionNode = null;
@@ -224,7 +222,6 @@ namespace ExportModule.UserControls
                                     foreach (XmlNode serverVersion in serverVersionList)
                                     {
                                         comBxExchangeVersion.Items.Add(serverVersion.Attributes[Settings.XMLDoc.m_strAttribDisplayValue].Value.ToString());
-                                        index += 1;
                                     }
                                 }
 
