@@ -1927,7 +1927,7 @@ namespace MorkReader
             bool status = false;
 
             //This holds the parent folder path
-            string pressentParedaintFolder = null;
+            string parentFolderPath = null;
 
             //Current progress value
             int progressBarCounter = 0;
@@ -1936,7 +1936,7 @@ namespace MorkReader
 
             try
             {
-                FindAllFolders(_srcFilePath, null, pressentParedaintFolder);
+                FindAllFolders(_srcFilePath, null, parentFolderPath);
                 progressBarCounter = 20;
                 if (eGetPercentage != null)
                 {

@@ -1351,7 +1351,6 @@ namespace MorkReader
         public static void AssignProperties()
         {
             int offset = 0;
-            int currentY = 0;
             // An empty property set produces no contact. This is how card ids with no rows in
             // properties are skipped.
             if (CardsProperties.Count != 0)
@@ -1571,7 +1570,7 @@ namespace MorkReader
                            // it first would read the year digits as day and month.
                            var matchComplete = Regex.Match(vCardString, @"BDAY;VALUE=DATE:(\d{4})(\d{2})(\d{2})");
                            var matchOnlyMonthDay = Regex.Match(vCardString, @"BDAY;VALUE=DATE:(\d{2})(\d{2})");
-                           var matchkorrect = Regex.Match(vCardString, @"BDAY;VALUE=DATE:--(\d{2})(\d{2})");
+                           var matchDashedMonthDay = Regex.Match(vCardString, @"BDAY;VALUE=DATE:--(\d{2})(\d{2})");
                            if (matchComplete.Success)
                            {
                                // Reorders the captured yyyy, MM, dd into "dd-MM-yyyy" so that
@@ -1592,11 +1591,11 @@ namespace MorkReader
                                birthdate = month + "-" + day + "-" + year;
 
                            }
-                           else if (matchkorrect.Success)
+                           else if (matchDashedMonthDay.Success)
                            {
 
-                               string month = matchkorrect.Groups[2].Value.PadLeft(2, '0');
-                               string day = matchkorrect.Groups[1].Value.PadLeft(2, '0');
+                               string month = matchDashedMonthDay.Groups[2].Value.PadLeft(2, '0');
+                               string day = matchDashedMonthDay.Groups[1].Value.PadLeft(2, '0');
                                string year = "1900"; // Default year if not provided
                                birthdate = month + "-" + day + "-" + year;
 
